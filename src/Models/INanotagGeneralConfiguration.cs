@@ -4,8 +4,8 @@ using System.Runtime.InteropServices;
 namespace VesperApp.Models
 {
     /// <summary>
-    /// Packed with no padding, so fields sit back to back; 16 bytes of named fields plus 242
-    /// reserved bytes make a 258 byte block.
+    /// Packed with no padding, so fields sit back to back; 14 bytes of named fields plus 242
+    /// reserved bytes make a 256 byte block.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     internal struct NanotagGeneralConfiguration
